@@ -86,7 +86,7 @@ public class SoundHandler:MonoBehaviour
 
 	void checkedOnceOnDisable ()
 	{
-        if (Application.loadedLevelName == "menuScene")
+        if (Application.loadedLevelName == "MainMenu")
         {
             // Restarting is skipped when Bg is already the clip, so returning to the menu does not
             // restart the loop.
