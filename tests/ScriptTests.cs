@@ -14,7 +14,6 @@ public class ScriptTests
 
 	public ScriptTests()
 	{
-		Player.Reset();
 		PlayerPrefs.DeleteAll();
 		MainPanelActivity.interval = 3;
 		MainPanelActivity.stickyShow = 1;
@@ -24,7 +23,7 @@ public class ScriptTests
 		SoundHandler.isButtonClick = SoundHandler.isCoin = SoundHandler.isPlayerDeath = SoundHandler.is_sound2 = false;
 		SoundHandler.muzic = 1;
 		Console.SetOut(output);
-		source = Program.BuildFirstScene();
+		NewScene();
 	}
 
 	// Runs that many frames and gives the lines written since the last call.
