@@ -51,7 +51,7 @@ public class SoundHandler:MonoBehaviour
 		if(!SoundChange)
 		{
 			SoundChange = true;
-			checkedOnceOnDisable();
+			CheckMenuMusic();
 		}
 		else if(isButtonClick)
 		{
@@ -84,7 +84,7 @@ public class SoundHandler:MonoBehaviour
 		}
 	}
 
-	void checkedOnceOnDisable ()
+	void CheckMenuMusic ()
 	{
         if (Application.loadedLevelName == "MainMenu")
         {
