@@ -19,7 +19,7 @@ public class SoundHandler:MonoBehaviour
 		
 	public static bool isPlayerDeath;
 
-	private bool SoundChange;
+	private bool isMusicChecked;
 	
 	private AudioSource event_Source;
 
@@ -46,11 +46,11 @@ public class SoundHandler:MonoBehaviour
             SoundControl();
         }
 
-		// SoundChange is cleared on each level load, so the menu music check runs on the first
+		// isMusicChecked is cleared on each level load, so the menu music check runs on the first
 		// frame after every load.
-		if(!SoundChange)
+		if(!isMusicChecked)
 		{
-			SoundChange = true;
+			isMusicChecked = true;
 			CheckMenuMusic();
 		}
 		else if(isButtonClick)
@@ -109,6 +109,6 @@ public class SoundHandler:MonoBehaviour
 	}
 	void OnLevelWasLoaded ()
 	{
-		SoundChange = false;
+		isMusicChecked = false;
 	}
 }
