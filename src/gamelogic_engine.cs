@@ -130,13 +130,13 @@ public class gamelogic_engine : MonoBehaviour {
 	void OnGUI()
 	{
 		if (is_show_prompt) {
-			prompt_cp ();
+			draw_exit_prompt ();
 		}
 
 		
     }
 
-    void prompt_cp()
+    void draw_exit_prompt()
     {
 		GUI.skin = ads_skin;
 
