@@ -71,7 +71,7 @@ public class gamelogic_engine : MonoBehaviour {
 
 	void Start ()
     {
-        ads_skin = (Resources.Load("New GUISkin") as GUISkin);
+        ads_skin = Resources.Load("New GUISkin") as GUISkin;
         AppID = "YOUR_APP_ID";
 
         using (AndroidJavaClass activityClass=new AndroidJavaClass ("com.games.apps.main.MainPanelActivity"))
